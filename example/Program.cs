@@ -62,7 +62,7 @@ public class Level
 
         GameObject blood = Make("Blood", null, false);
         GameObject[] hanging = { Make("HangingEnemy1", null, false), Make("HangingEnemy2", null, false) };
-        foreach (string name in new[] { "PlayerBullet", "PlayerRocket" })
+        foreach (string name in new[] { "PlayerBullet", "MachineGunBullet", "PlayerRocket" })
         {
             GameObject prefab = Make(name, null, false);
             prefab.AddComponent<Rigidbody2D>().gravityScale = 0;
@@ -73,7 +73,7 @@ public class Level
             rocket.throwingspeed = 10;
             rocket.blood = blood;
             rocket.hangingenemy = hanging;
-            if (name == "PlayerBullet") w.playerbullet = prefab; else w.playerrocket = prefab;
+            if (name == "PlayerBullet") w.playerbullet = prefab; else if (name == "PlayerRocket") w.playerrocket = prefab; else w.machinegunbullet = prefab;
         }
 
         foreach (string name in new[] { "Right", "Left", "JUMP", "Attack" })

@@ -65,10 +65,12 @@ public class LevelTests
         Fire(1);
         Assert.Equal(2, Shots);
 
+        w.switchweapon(4);
         w.switchweapon(1);
         WeaponsThrower.machineguntimer = 10;
         Fire(50);
         Assert.InRange(Shots - 2, 5, 11);
+        Assert.Contains(Engine.Live<PlayerRocket>(), r => r.name == "MachineGunBullet(Clone)");
 
         w.switchweapon(2);
         Engine.Press(KeyCode.LeftControl);

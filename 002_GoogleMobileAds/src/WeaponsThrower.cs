@@ -137,7 +137,7 @@ public class WeaponsThrower : MonoBehaviour
     }
 
     /// <summary>
-    /// type must be 0 to 4 because it indexes both arrays. Types 1 to 3 leave currentweapon and
+    /// type must be 0 to 4 because it indexes both arrays. Types 2 and 3 leave currentweapon and
     /// firingspeed as they were.
     /// </summary>
     public void switchweapon(int type)
@@ -162,6 +162,8 @@ public class WeaponsThrower : MonoBehaviour
             disableall();
             if (type == 1)
             {
+                firingspeed = 0.1f;
+                currentweapon = machinegunbullet;
                 machinegunimage.SetActive(true);
             }
             if (type == 2)
