@@ -37,7 +37,7 @@ public class AdmobInterstitial : MonoBehaviour {
 
 		// bol_ is checked only once the Java side reports the interstitial loaded, so a request
 		// made before loading completes stays pending and is shown on a later frame.
-		if(jo.Call<bool>("isInterstitialLoaded") && bol_ == true)
+		if(jo.Call<bool>("isInterstitialLoaded") && bol_)
 		{
 			bol_ = false;
 			jo.Call("displayInterstitial");

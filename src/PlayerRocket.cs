@@ -16,7 +16,7 @@ public class PlayerRocket : MonoBehaviour
         player = GameObject.FindGameObjectWithTag("Player").transform;
         rig = GetComponent<Rigidbody2D>();
         // A player x scale of exactly zero counts as facing left.
-        isright = player.localScale.x > 0 ? true : false;
+        isright = player.localScale.x > 0;
         if (isright)
         {
             throwingspeed = throwingspeed;
