@@ -39,7 +39,7 @@ public class PlayerRocket : MonoBehaviour
         {
             Instantiate(blood, coll.contacts[0].point, Quaternion.identity);
              // Every Enemy-tagged object needs an EnemyHealthManager.
-             coll.gameObject.GetComponent<EnemyHealthManager>().WeaponHit(damagedelt,true,4);
+             coll.gameObject.GetComponent<EnemyHealthManager>().WeaponHit(damagedelt,true,(int)WeaponsThrower.WeaponType.rocket);
 
 
 

@@ -60,7 +60,7 @@ public class WeaponsThrower : MonoBehaviour
             if (machineguntimer <=0)
             {
                 machineguntimer = 0;
-                switchweapon(0);
+                switchweapon((int)WeaponType.singleshot);
             }
         }
         if (Input.GetKeyDown(KeyCode.LeftControl))
@@ -149,7 +149,7 @@ public class WeaponsThrower : MonoBehaviour
         disableallanim();
         animationsprites[type].SetActive(true);
         disableall();
-        if (type == 0)
+        if (type == (int)WeaponType.singleshot)
         {
             firingspeed = 0.1f;
             currentweapon = playerbullet;
@@ -160,21 +160,21 @@ public class WeaponsThrower : MonoBehaviour
         {
             timerbarobj.SetActive(true);
             disableall();
-            if (type == 1)
+            if (type == (int)WeaponType.machinegun)
             {
                 firingspeed = 0.1f;
                 currentweapon = machinegunbullet;
                 machinegunimage.SetActive(true);
             }
-            if (type == 2)
+            if (type == (int)WeaponType.flamethrower)
             {
                 flamethrowerimg.SetActive(true);
             }
-            if (type == 3)
+            if (type == (int)WeaponType.laser)
             {
                 laserimg.SetActive(true);
             }
-            if (type == 4)
+            if (type == (int)WeaponType.rocket)
             {
                 firingspeed = 0.5f;
                 currentweapon = playerrocket;
